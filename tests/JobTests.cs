@@ -158,7 +158,9 @@ public class JobTests
 		ad.Pay ("Rayo");
 		BuyAnkleAcademic.testPaid = false;
 		Assert.True (result);
-		Assert.DoesNotContain ("showFullAd", Logged (() => ad.ShowFullScreenAd ("3")));
+		string noAds = Logged (() => { ad.ShowFullScreenAd ("3"); ad.ShowBanner ("top"); });
+		Assert.DoesNotContain ("showFullAd", noAds);
+		Assert.DoesNotContain ("ShowBanner", noAds);
 		PlayerPrefs.SetInt ("NoAds", 0);
 	}
 }
