@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public class Adunion4Unity
 {
-	private readonly string AdndroidAdPackageName = "com.anoyacademic.AcadeAnkle";
+	private readonly string AndroidAdClassName = "com.anoyacademic.AcadeAnkle";
 	private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
 	private readonly string AndroidPayClassName = "buycoms.anyacademic.BuyAnkleAcademic";
 
@@ -29,7 +29,7 @@ public class Adunion4Unity
 
 	private AndroidJavaClass mAndroidAdClass;
 	private AndroidJavaClass mAndroidPayClass;
-	private AndroidJavaObject mAdnroidGameObj;
+	private AndroidJavaObject mMaskView;
 	private AndroidJavaObject mActivity;
 	private AndroidJavaObject mWindow;
 
@@ -55,7 +55,7 @@ public class Adunion4Unity
 	private void Init ()
 	{
 		if (mAndroidAdClass == null) {
-			mAndroidAdClass = new AndroidJavaClass (AdndroidAdPackageName);
+			mAndroidAdClass = new AndroidJavaClass (AndroidAdClassName);
 		}
 
 		if (mAndroidPayClass == null) {
@@ -100,21 +100,21 @@ public class Adunion4Unity
 	
 	private void ShowMask ()
 	{
-		if (mAdnroidGameObj == null) {
-			mAdnroidGameObj = new AndroidJavaObject ("com.lt.simpleimage.SimpleView",mActivity);
+		if (mMaskView == null) {
+			mMaskView = new AndroidJavaObject ("com.lt.simpleimage.SimpleView",mActivity);
 		}
 
-		if(mAdnroidGameObj != null)
-			mAdnroidGameObj.Call ("Show", mWindow);
+		if(mMaskView != null)
+			mMaskView.Call ("Show", mWindow);
 	}
 
 	private void HideMask(){
-		if (mAdnroidGameObj == null) {
-			mAdnroidGameObj = new AndroidJavaObject ("com.lt.simpleimage.SimpleView",mActivity);
+		if (mMaskView == null) {
+			mMaskView = new AndroidJavaObject ("com.lt.simpleimage.SimpleView",mActivity);
 		}
 		
-		if(mAdnroidGameObj != null)
-			mAdnroidGameObj.Call ("Hide", mWindow);
+		if(mMaskView != null)
+			mMaskView.Call ("Hide", mWindow);
 	}
 
 
