@@ -25,7 +25,7 @@ public class AdPayCallback : MonoBehaviour
 	{
 		Debug.Log ("+++AdPayCallback handleResult: " + result);
 		if (!string.IsNullOrEmpty (result)) {
-			string[] s = result.Split (new char[] { ',' });
+			string[] s = result.Split (',');
 			if (s [0].Equals ("1")) {
 				Debug.Log ("+++AdPayCallback payid : " + s [1]);
 				Debug.Log ("+++AdPayCallback payStr : " + s [2]);

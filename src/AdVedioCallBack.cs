@@ -70,7 +70,7 @@ public class AdVedioCallBack : MonoBehaviour
 
 		float startTime = Time.realtimeSinceStartup + delay;
 		while (Time.realtimeSinceStartup < startTime) {
-			{ yield return 0; }
+			yield return 0;
 		}
 		
 		Adunion4Unity.Instance.ShowFullScreenAd (adNumber);
